@@ -12,7 +12,7 @@ public class BotRot : MonoBehaviour
 		void Update ()
 		{
 				// Turns sp degrees per frame about Y, and only in the Play state.
-				if (GameObject.Find ("GameManager").GetComponent<GameManager> ().gameState == GameState.Play) {
+				if (GameObject.Find ("GameManager").GetComponent<GameManager> ().gameState == GameManager.GameState.Play) {
 						transform.Rotate (new Vector3 (0, -sp, 0));
 				}
 		}

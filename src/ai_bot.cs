@@ -66,7 +66,7 @@ public class ai_bot : MonoBehaviour {
     public void Fire(int x)
     {
         
-            if (GM.gameState == GameState.GSPlay)
+            if (GM.gameState == GameManager.GameState.Play)
             {
                 if (x == -1)
                 {

@@ -94,7 +94,7 @@ public class enemy_ai : MonoBehaviour {
     public void Fire(int x)
     {
         
-            if (GM.gameState == GameState.GSPlay)
+            if (GM.gameState == GameManager.GameState.Play)
             {
                 if (x == -1)
                 {
