@@ -145,24 +145,33 @@ public static class Program
 	}
 
 	// As a UI button does: a public method of the named active object's components, with an optional int or string.
+	// The object's name may hold spaces: the longest run of words that names an active object is taken.
 	static void Click(string[] words, TextWriter output)
 	{
-		GameObject target = GameObject.Find(words[1]);
-		if (target == null)
+		for (int end = words.Length - 1; end > 1; end--)
 		{
-			output.WriteLine("No active object named " + words[1]);
-			return;
+			GameObject target = GameObject.Find(string.Join(" ", words, 1, end - 1));
+			if (target != null)
+			{
+				Call(target, words[end], words.Length > end + 1 ? words[end + 1] : null, output);
+				return;
+			}
 		}
+		output.WriteLine("No active object named " + words[1]);
+	}
+
+	static void Call(GameObject target, string name, string argument, TextWriter output)
+	{
 		foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
 		{
 			foreach (MethodInfo method in behaviour.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 			{
 				ParameterInfo[] parameters = method.GetParameters();
-				if (method.Name != words[2] || parameters.Length != words.Length - 3)
+				if (method.Name != name || parameters.Length != (argument == null ? 0 : 1))
 				{
 					continue;
 				}
-				object[] arguments = parameters.Length == 0 ? new object[0] : new[] { parameters[0].ParameterType == typeof(int) ? (object)Number(words[3]) : words[3] };
+				object[] arguments = argument == null ? new object[0] : new[] { parameters[0].ParameterType == typeof(int) ? (object)Number(argument) : argument };
 				try
 				{
 					method.Invoke(behaviour, arguments);
@@ -174,7 +183,7 @@ public static class Program
 				return;
 			}
 		}
-		output.WriteLine(words[1] + " has no method " + words[2]);
+		output.WriteLine(target.name + " has no method " + name);
 	}
 
 	static void ShowScene(TextWriter output)

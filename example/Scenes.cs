@@ -297,7 +297,7 @@ public static class Scenes
 			ai.health = 10 * n;
 			ai.bullet = enemyBall;
 			ai.ptcl = smoke;
-			ai.bulspeed = 50;
+			ai.bulspeed = 120;
 			ai.HpBarprefab = hpBar;
 			ai.explosion = Obj("Explosion", enemy.transform, active: false);
 			GameObject guns = GunPack("Guns", enemy.transform, 0, "Untagged", "Untagged", "Untagged");
@@ -324,7 +324,7 @@ public static class Scenes
 			ship.isEnemy = true;
 			ship.autoaim = true;
 			ship.aimleft = true;
-			ship.health = 40;
+			ship.health = 20;
 			ship.damage = 12.5f;
 			ship.bulletTime = 4;
 			ship.canonier = 1;

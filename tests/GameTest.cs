@@ -50,6 +50,18 @@ public abstract class GameTest
 		get { return Get<Ship>("ShipPlayer"); }
 	}
 
+	// Runs frames one at a time and counts the distinct objects of that name seen on the way.
+	protected int Spawned(string name, int frames)
+	{
+		System.Collections.Generic.HashSet<GameObject> seen = new System.Collections.Generic.HashSet<GameObject>();
+		for (int i = 0; i < frames; i++)
+		{
+			Run("frames 1");
+			seen.UnionWith(Array.FindAll(Engine.Objects, o => o.name == name));
+		}
+		return seen.Count;
+	}
+
 	protected static int Count(string name)
 	{
 		return Array.FindAll(Engine.Objects, o => o.name == name).Length;
