@@ -11,7 +11,7 @@ using UnityEngine;
          // Starting at 107, above the 50 second threshold, shows an interstitial on the first
          // frame.
          t = 107;
-         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
+         HeyzapAds.start(publisherId, HeyzapAds.FLAG_NO_OPTIONS);
          if (test)
          {
              HeyzapAds.showMediationTestSuite();

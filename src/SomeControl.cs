@@ -131,6 +131,7 @@ public class SomeControl : MonoBehaviour
 		// The touch list is rebuilt from scratch each frame, so touches hold only fingers that are
 		// still on screen.
 		UpdateTouches();
+		UpdateMouse();
 	}
 
 //Блок обновления мыши

@@ -37,9 +37,9 @@ public class fireshop : MonoBehaviour {
     {
         // The test is strictly greater, so a score equal to the cost cannot buy; the cost is level
         // times spent, for example 3 times 100 is 300.
-        if (PlayerPrefs.GetInt("score", 0) > lvl[i] * spent)
+        if (PlayerPrefs.GetInt("Score", 0) > lvl[i] * spent)
         {
-            PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score", 0) - lvl[i] * spent);
+            PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - lvl[i] * spent);
             lvl[i]++;
             sliders[i].value = lvl[i];
             PlayerPrefs.SetInt("lvl" + i, lvl[i]);
@@ -49,7 +49,7 @@ public class fireshop : MonoBehaviour {
 
     void UpdateScore()
     {
-        score.text = PlayerPrefs.GetInt("score", 0).ToString();
+        score.text = PlayerPrefs.GetInt("Score", 0).ToString();
         // sliders and spentT need at least three entries to match lvl.
         for (int i = 0; i < spentT.Length; i++)
         {

@@ -81,6 +81,10 @@ public class BattleJobs : GameTest
 		Run("touch 126 126 0 0 60");
 		Assert.Equal(PedalLeft.ButtonState.Up, Get<PedalLeft>("WHEELCONTROLLER").buttonState);
 		Assert.True(Get<Rigidbody>("ShipPlayer").velocity.magnitude > 5);
+		Run("frames 60", "mouse 1078 200 0 -40 4");
+		Assert.Equal(-54f, wheel.angle, 0);
+		Run("mouse 126 126 0 0 3");
+		Assert.Equal(PedalLeft.ButtonState.Up, Get<PedalLeft>("WHEELCONTROLLER").buttonState);
 		Transmission transmission = Get<Transmission>("Transmission");
 		Run("touch 862 144 0 0 30");
 		Assert.False(transmission.moveUp);

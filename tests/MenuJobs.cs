@@ -50,4 +50,41 @@ public class MenuJobs : GameTest
 		Assert.Equal(12f, Player.damage);
 		Assert.Equal(12f, Global.DAMAGEPlayer);
 	}
+
+	[Fact]
+	public void FireShopSpendsTheGamesScore()
+	{
+		Begin("int Score 350");
+		Assert.Contains("FireCost0: 100\nFireCost1: 100\nFireCost2: 100\nFireScore: 350", Run("show"));
+		Assert.Contains("FireCost0: 200\nFireCost1: 100\nFireCost2: 100\nFireScore: 250", Run("click FireShop buy 0", "show"));
+		Assert.Equal(new[] { 2f, 2 }, new[] { Get<Slider>("Fire0").value, PlayerPrefs.GetInt("lvl0") });
+		Run("click FireShop resume", "frames 2");
+		Assert.Equal("Screen1", Engine.SceneName);
+		Assert.Contains("Score: 250", Run("show"));
+		Run("click FireShop loadinglevel");
+		Assert.True(Named("Loading").activeSelf);
+		Run("frames 1");
+		Assert.Equal("Level1", Engine.SceneName);
+	}
+
+	[Fact]
+	public void AdsStartWithThePublisherAndShowOnTime()
+	{
+		System.IO.StringWriter shown = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(shown);
+		try
+		{
+			Begin();
+			Assert.Equal("Ads: started for publisher example-publisher\nAds: banner at the bottom\nAds: interstitial default\n", shown.ToString());
+			Run("frames 1499");
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown.ToString(), "interstitial"));
+			Run("frames 2");
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(shown.ToString(), "interstitial").Count);
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+	}
 }
