@@ -215,11 +215,10 @@ public static class Scenes
 		bot.ptcl = smoke;
 		bot.bulspeed = 17;
 		bot.Fireright = true;
-		GameObject guns = GunPack("Guns", ally.transform, 0, "Untagged", "Untagged", "Untagged");
-		guns.SetActive(true);
-		bot.vectorbc = new[] { guns.transform.Find("Centre") };
-		bot.vectorbl = new[] { guns.transform.Find("Left") };
-		bot.vectorbr = new[] { guns.transform.Find("Right") };
+		Transform[][] guns = Guns(ally.transform);
+		bot.vectorbc = guns[0];
+		bot.vectorbl = guns[1];
+		bot.vectorbr = guns[2];
 		wp[] points = Many(4, i => Obj("WP1", null, i == 0 || i == 3 ? 40 : 100, Sea, i < 2 ? 60 : -60).AddComponent<wp>());
 		for (int i = 0; i < 4; i++)
 		{
@@ -278,6 +277,14 @@ public static class Scenes
 		return pack;
 	}
 
+	// The gun points of a ship that aims its own guns: centre, left and right.
+	static Transform[][] Guns(Transform ship)
+	{
+		Transform pack = GunPack("Guns", ship, 0, "Untagged", "Untagged", "Untagged").transform;
+		pack.gameObject.SetActive(true);
+		return new[] { new[] { pack.Find("Centre") }, new[] { pack.Find("Left") }, new[] { pack.Find("Right") } };
+	}
+
 	// Level n: the start, 3 targets and n enemy ships, the first abeam to port of the start; from level 2
 	// on also an enemy Ship that aims its broadside.
 	static GameObject Level(int n, GameObject enemyBall, GameObject smoke, GameObject hpBar)
@@ -300,11 +307,10 @@ public static class Scenes
 			ai.bulspeed = 120;
 			ai.HpBarprefab = hpBar;
 			ai.explosion = Obj("Explosion", enemy.transform, active: false);
-			GameObject guns = GunPack("Guns", enemy.transform, 0, "Untagged", "Untagged", "Untagged");
-			guns.SetActive(true);
-			ai.vectorbc = new[] { guns.transform.Find("Centre") };
-			ai.vectorbl = new[] { guns.transform.Find("Left") };
-			ai.vectorbr = new[] { guns.transform.Find("Right") };
+			Transform[][] guns = Guns(enemy.transform);
+			ai.vectorbc = guns[0];
+			ai.vectorbl = guns[1];
+			ai.vectorbr = guns[2];
 			GameObject left = Obj("LeftZone", enemy.transform, -30, 0, 0);
 			Sphere(left, 30, true);
 			left.AddComponent<enemyAttack>();
@@ -331,11 +337,10 @@ public static class Scenes
 			ship.bulspeed = 17;
 			ship.bullet = enemyBall;
 			ship.ptcl = smoke;
-			GameObject guns = GunPack("Guns", raider.transform, 0, "Untagged", "Untagged", "Untagged");
-			guns.SetActive(true);
-			ship.vectorbc = new[] { guns.transform.Find("Centre") };
-			ship.vectorbl = new[] { guns.transform.Find("Left") };
-			ship.vectorbr = new[] { guns.transform.Find("Right") };
+			Transform[][] guns = Guns(raider.transform);
+			ship.vectorbc = guns[0];
+			ship.vectorbl = guns[1];
+			ship.vectorbr = guns[2];
 		}
 		return Engine.MakePrefab(level);
 	}
