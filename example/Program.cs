@@ -218,10 +218,32 @@ public static class Program
 					FieldInfo field = member as FieldInfo;
 					PropertyInfo property = member as PropertyInfo;
 					Type type = field != null ? field.FieldType : property != null && property.CanRead && property.GetIndexParameters().Length == 0 ? property.PropertyType : null;
-					if (type != null && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color)))
+					if (type == null)
 					{
-						values.Add(member.Name + "=" + Format(field != null ? field.GetValue(c) : property.GetValue(c)));
+						continue;
 					}
+					object value = field != null ? field.GetValue(c) : property.GetValue(c);
+					Material material = value as Material;
+					if (material != null)
+					{
+						values.Add(member.Name + ".color=" + Format(material.color) + " " + member.Name + ".mainTextureOffset=" + Format(material.mainTextureOffset));
+					}
+					else if (typeof(UnityEngine.Object).IsAssignableFrom(type) && (UnityEngine.Object)value != null)
+					{
+						values.Add(member.Name + "=" + ((UnityEngine.Object)value).name);
+					}
+					else if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color))
+					{
+						values.Add(member.Name + "=" + Format(value));
+					}
+				}
+			}
+			Animator animator = c as Animator;
+			if (animator != null)
+			{
+				foreach (KeyValuePair<string, int> parameter in animator.integers)
+				{
+					values.Add(parameter.Key + "=" + parameter.Value);
 				}
 			}
 			output.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", values));

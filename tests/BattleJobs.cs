@@ -208,7 +208,7 @@ public class BattleJobs : GameTest
 		Run("key A 1", "frames 420");
 		Assert.True(Named("ScreenWin").activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal("Stars3", Named("ScreenWin").transform.Find("Image").gameObject.GetComponent<Image>().sprite.name);
+		Assert.Contains("sprite=Stars3", Run("show Image"));
 		Assert.Equal(3, PlayerPrefs.GetInt("lvl0_1"));
 		Run("click GameManager LevelNext", "frames 2");
 		Assert.Equal(new[] { 2, 1, 150 }, new[] { PlayerPrefs.GetInt("LevelCurrent1"), PlayerPrefs.GetInt("LevelEnded1"), PlayerPrefs.GetInt("Score") });
@@ -275,10 +275,10 @@ public class BattleJobs : GameTest
 		Battle();
 		Run("frames 20");
 		Assert.NotEqual(0f, Named("Rock").transform.eulerAngles.x);
-		Assert.Equal(Color.Lerp(Color.red, Color.green, Time.time % 2 < 1 ? Time.time % 1 : 2 - Time.time % 2), Get<MeshRenderer>("Buoy").material.color);
-		Assert.Equal(Color.Lerp(Color.black, Color.white, Time.time % 1), Get<flash>("Water").mat.color);
+		Assert.Contains("material.color=" + Color.Lerp(Color.red, Color.green, Time.time % 2 < 1 ? Time.time % 1 : 2 - Time.time % 2) + " material.mainTextureOffset=" + new Vector2(Time.time * .5f + 1, Time.time * .5f + 1), Run("show Buoy"));
+		Assert.Contains("mat.color=" + Color.Lerp(Color.black, Color.white, Time.time % 1), Run("show Water"));
 		Assert.Equal(Player.transform.position, Named("Follower").transform.position);
-		Assert.Equal(1, Get<Animator>("Flag").GetInteger("switch"));
+		Assert.Contains("switch=1", Run("show Flag"));
 		float yaw = Named("Lighthouse").transform.eulerAngles.y;
 		Run("click GameManager ChangeState Pause", "frames 5");
 		Assert.Equal(yaw, Named("Lighthouse").transform.eulerAngles.y);

@@ -27,17 +27,23 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+		readonly Dictionary<string, int> integerValues = new Dictionary<string, int>();
+
+		// Each integer parameter that has been set, for the start's "show".
+		public IReadOnlyDictionary<string, int> integers
+		{
+			get { return integerValues; }
+		}
 
 		public void SetInteger(string name, int value)
 		{
-			integers[name] = value;
+			integerValues[name] = value;
 		}
 
 		public int GetInteger(string name)
 		{
 			int value;
-			return integers.TryGetValue(name, out value) ? value : 0;
+			return integerValues.TryGetValue(name, out value) ? value : 0;
 		}
 	}
 
