@@ -324,7 +324,7 @@ public static class Scenes
 		}
 		else
 		{
-			GameObject raider = Obj("Raider", level.transform, 0, Sea, 0, "EnemyShip");
+			GameObject raider = Obj("Raider", level.transform, -40, Sea, -60, "EnemyShip");
 			Sphere(raider, 6, false);
 			Ship ship = raider.AddComponent<Ship>();
 			ship.isEnemy = true;

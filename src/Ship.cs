@@ -100,9 +100,9 @@ public class Ship : MonoBehaviour
 		{
 			hlbr = GameObject.Find("hlbr");
 			audio = gameObject.GetComponent<AudioSource>();							// Звук корабля
+			// The player's ship is moved to the "start" object, which the level prefab must contain.
+			transform.position = GameObject.Find ("start").transform.position;		// Определяем точку старта корабля (старт уровня)
 		}
-		// Every ship is moved to the "start" object, which the level prefab must contain.
-		transform.position = GameObject.Find ("start").transform.position;			// Определяем точку старта корабля (старт уровня)
 	}
 
 	void Shipcahnge()
@@ -213,7 +213,7 @@ public class Ship : MonoBehaviour
 		if(btimeR == 0 && x == 1)											// Тоже и
 		{																	// с
 			btimeR = bulletTime;											// правой
-			for (int i = 0; i < vectorbl.Length; i++)						// стороны
+			for (int i = 0; i < vectorbr.Length; i++)						// стороны
 			{
 				StartCoroutine(GunWaitR(i, Random.Range(0f,canonier)));
 			}
@@ -236,19 +236,19 @@ public class Ship : MonoBehaviour
 		// Если игра идет
 		if (GM.gameState == GameManager.GameState.Play) 
 		{
+			// Рассчет перезарядки при любой игровой ситуации
+			if(btimeL  > 0)
+				btimeL  -= Time.deltaTime;
+			else
+				btimeL  = 0;
+			
+			if(btimeR  > 0)
+				btimeR  -= Time.deltaTime;
+			else
+				btimeR  = 0;
 			// НАш корабль
 			if (!isEnemy)
 			{
-				// Рассчет перезарядки при любой игровой ситуации
-				if(btimeL  > 0)
-					btimeL  -= Time.deltaTime;
-				else
-					btimeL  = 0;
-				
-				if(btimeR  > 0)
-					btimeR  -= Time.deltaTime;
-				else
-					btimeR  = 0;
 				// Управление парусами
 				for (int i = 0; i < sailsgroup.Length; i++) 
 				{
@@ -353,9 +353,6 @@ public class Ship : MonoBehaviour
 				// Тряска камеры при перезарядке
 				if(btimeL > 0.5)
 				{
-					// btimeL is also reduced at the top of Update, so the left timer runs down
-					// twice as fast while it is above 0.5.
-					btimeL  -= Time.deltaTime;
 					// Shake amplitude falls with the cube of the remaining time; btimeL 2 and
 					// bulletTime 4 give 8 * 0.3 / 4 = 0.6, times a random offset up to 0.6 per
 					// axis.
@@ -364,9 +361,6 @@ public class Ship : MonoBehaviour
 				else
 				{
 					cam.transform.position = vcam.position;
-					// Below 0.5 s the left timer is set to 0 here, so the left guns are ready
-					// again at that point.
-					btimeL  = 0;
 				}
 
 				// кнопки для пк

@@ -98,10 +98,10 @@ public class SomeControl : MonoBehaviour
 	
 	private List<int> fingers = null;													//ВЫДЕЛЯЕМ МЕСТО ПОД КАСАНИЯ ЭКРАНА.
 	/// <summary>
-	/// The height is read once when the object is created and is used to flip touch y into GUI
-	/// coordinates, where y grows downward.
+	/// The height is read once in Awake and is used to flip touch y into GUI coordinates, where y
+	/// grows downward.
 	/// </summary>
-	private int screenHeight = Screen.height;											// Высота экрана
+	private int screenHeight;															// Высота экрана
 	
 	// Получить/установить контрл контроллера
 	public Rect ControlRect
@@ -116,6 +116,7 @@ public class SomeControl : MonoBehaviour
 	{
 		fingers = new List<int>();
 		touches = new List<Touch>();
+		screenHeight = Screen.height;
 	}
 
 	protected virtual void Start()

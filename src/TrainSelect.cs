@@ -54,6 +54,10 @@ public class TrainSelect : MonoBehaviour
 				// 3.
 				CountGun.value = Global.ships [0].canon / 2;
 				trains [Global.TrainSelect].SetActive (true);
+				// Next and Prev walk on from the ship that is shown.
+				indexTrain = Global.TrainSelect;
+				buttonPrev.SetActive (indexTrain > 0);
+				buttonNext.SetActive (indexTrain < trains.Length - 1);
 				// play loads ownership and saved levels first, so that mag can then price the next
 				// upgrade from them.
 				play ();

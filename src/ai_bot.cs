@@ -96,14 +96,12 @@ public class ai_bot : MonoBehaviour {
                     GameObject.Find("SoundBabah1").GetComponent<AudioSource>().Play();
                     btime += Random.Range(-1.2f, 0.5f);
 
-                    // The right broadside loops over vectorbl's length, so vectorbr must be at
-                    // least as long as vectorbl.
-                    for (int i = 0; i < vectorbl.Length; i++)
+                    for (int i = 0; i < vectorbr.Length; i++)
                     {
                         gob = (GameObject)Instantiate(bullet);
                         gob.transform.position = vectorbr[i].position;
 
-                        Debug.Log(vectorbl[i].position - vectorbc[i].position);
+                        Debug.Log(vectorbr[i].position - vectorbc[i].position);
 
                         gob.GetComponent<Rigidbody>().AddForce(bulspeed * (vectorbr[i].position - vectorbc[i].position));
                         gob = (GameObject)Instantiate(ptcl);

@@ -64,6 +64,7 @@ public class enemy_ai : MonoBehaviour {
 
     public GameObject HpBarprefab;
     private float i;
+    private float iright;
 
     // Use this for initialization
     void Start() {
@@ -125,14 +126,12 @@ public class enemy_ai : MonoBehaviour {
                     GameObject.Find("SoundBabah1").GetComponent<AudioSource>().Play();
                     btime += Random.Range(-1.2f, 0.5f);
 
-                    // The right side also uses vectorbl's length, so vectorbr and vectorbc must be
-                    // at least that long.
-                    for (int i = 0; i < vectorbl.Length; i++)
+                    for (int i = 0; i < vectorbr.Length; i++)
                     {
                         gob = (GameObject)Instantiate(bullet);
                         gob.transform.position = vectorbr[i].position;
 
-                        Debug.Log(vectorbl[i].position - vectorbc[i].position);
+                        Debug.Log(vectorbr[i].position - vectorbc[i].position);
 
                         Vector3 f = player.transform.position - vectorbc[i].position;
                         f.Normalize();
@@ -173,9 +172,10 @@ public bool Fireleft;
         // The sine roll is scaled by timeScale so the ship stops rocking while the game is paused.
         transform.Rotate(Mathf.Sin(Time.time) / 30 * Time.timeScale, 0, 0, Space.Self);
        
-        // i counts in seconds here, giving one broadside per side at most every 4 seconds; the
-        // first side to fire resets i, so the second waits its turn.
+        // i and iright count in seconds here, giving one broadside per side at most every 4
+        // seconds.
         i -= Time.deltaTime;
+        iright -= Time.deltaTime;
 
         if (!die)
         {
@@ -193,9 +193,9 @@ public bool Fireleft;
                 i = 4;
                 Fire(-1);
             }
-            if (Fireright && i < 0)
+            if (Fireright && iright < 0)
             {
-                i = 4;
+                iright = 4;
                 Fire(1);
             }
 

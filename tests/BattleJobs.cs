@@ -116,6 +116,8 @@ public class BattleJobs : GameTest
 		Assert.Equal(1, Count("Splash(Clone)"));
 		Assert.Equal(0, Count("Smoke(Clone)"));
 		Assert.True(Player.btimeR > 0);
+		Run("key A 1", "frames 15");
+		Assert.Equal(4.5f, Player.btimeL, 2);
 	}
 	[Fact]
 	public void EnemyShipFiresSinksAndPays()
@@ -143,11 +145,11 @@ public class BattleJobs : GameTest
 		Begin("int LevelCurrent1 2");
 		Battle();
 		Ship raider = Get<Ship>("Raider");
-		Assert.Equal(new Vector3(0, 30, 0), raider.transform.position);
-		Run("key A 1", "frames 45");
+		Assert.Equal(new Vector3(-40, 30, -60), raider.transform.position);
+		Object.Instantiate(Player.bullet, raider.transform.position, Quaternion.identity);
+		Run("frames 160");
 		Assert.Equal(8, raider.health);
-		Assert.True(raider.btimeL > 0);
-		Run("key UpArrow 150");
+		Assert.Equal(2, Get<AudioSource>("SoundBabah2").plays);
 		Vector3 toPlayer = (Player.transform.position - raider.transform.position).normalized;
 		Vector3 forward = raider.transform.rotation * Vector3.forward;
 		Assert.Equal(0f, forward.x * toPlayer.x + forward.z * toPlayer.z, 2);

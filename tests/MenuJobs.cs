@@ -21,6 +21,10 @@ public class MenuJobs : GameTest
 		Assert.False(Named("Next").activeSelf);
 		Assert.Contains("ShipName: Victoria", Run("click Shop Prev", "show"));
 		Assert.True(Named("Next").activeSelf);
+
+		Run("load menu");
+		Assert.True(Named("Prev").activeSelf && Named("Ship5").activeSelf);
+		Assert.Contains("ShipName: Pride", Run("click Shop Next", "show"));
 	}
 
 	[Fact]
