@@ -72,7 +72,7 @@ public class Ship : MonoBehaviour
 		if (!isEnemy) 
 		{
 			cam =  GameObject.Find("Main Camera");									//Если не враг, то ищем камеру 
-			Shipcahnge ();															// Меняем корабль
+			ShipChange ();															// Меняем корабль
 			findGUN ();																// Находим пушки
 			sailsgroup = GameObject.FindGameObjectsWithTag ("Sail");				// Находим парусы
 			z_max = new float[sailsgroup.Length];									// Рассчет высоты парусов
@@ -105,7 +105,7 @@ public class Ship : MonoBehaviour
 		}
 	}
 
-	void Shipcahnge()
+	void ShipChange()
 	{
 		Shippack[Global.TrainSelect].SetActive(true);										// Включаем выбранный корабль
 		health = (int)Global.ships[Global.TrainSelect].health;								// Здоровье корабля
@@ -168,7 +168,7 @@ public class Ship : MonoBehaviour
 	{
 		yield return new WaitForSeconds (random);										// сбиваем разброс выстрелов
 		GameObject.Find("SoundBabah2").GetComponent<AudioSource>().Play();
-		FireGunRigth (i);	 															// Стреляем справа - из объекта пушки
+		FireGunRight (i);	 															// Стреляем справа - из объекта пушки
 	}
 
 	void FireGunLeft(int i)
@@ -184,7 +184,7 @@ public class Ship : MonoBehaviour
 		gob.transform.position = vectorbl[i].position;
 	}
 	
-	void FireGunRigth(int i)
+	void FireGunRight(int i)
 	{
 		// Создать пушечное ядро и придать ему мощь в сторону вражеского корабля
 		gob = Instantiate(bullet);
