@@ -8,7 +8,7 @@ public class Radar : MonoBehaviour
     public GameObject[] gr;
 
     private Transform pltr;
-    private GameObject[] animals;
+    private GameObject[] enemies;
     private Color calpha;
     private float x;
     private float y;
@@ -22,7 +22,7 @@ public class Radar : MonoBehaviour
     {
         calpha = new Color(1, 1, 1, 0);
         pltr = GameObject.Find("ShipPlayer").transform;
-        animals = GameObject.FindGameObjectsWithTag("EnemyShip");
+        enemies = GameObject.FindGameObjectsWithTag("EnemyShip");
         gr = GameObject.FindGameObjectsWithTag("radar");
     }
 
@@ -33,7 +33,7 @@ public class Radar : MonoBehaviour
         // null and are skipped.
         if (Time.frameCount % 50 == 1)
         {
-            animals = GameObject.FindGameObjectsWithTag("EnemyShip");
+            enemies = GameObject.FindGameObjectsWithTag("EnemyShip");
         }
 
         a = pltr.transform.rotation.eulerAngles.y;
@@ -47,12 +47,12 @@ public class Radar : MonoBehaviour
         }
 
         //update
-        for (int i = 0; i < animals.Length; i++)
+        for (int i = 0; i < enemies.Length; i++)
         {
-            if(animals[i] != null && i < gr.Length)
+            if(enemies[i] != null && i < gr.Length)
             {
                 //get delta u_u
-                Vector3 v = (animals[i].transform.position - pltr.position);
+                Vector3 v = (enemies[i].transform.position - pltr.position);
                 // distance is compared with the squared length, so 2500 lights enemies within 50
                 // units.
                 if (v.sqrMagnitude < distance)
