@@ -77,7 +77,7 @@ public class ai_bot : MonoBehaviour {
 
                     for (int i = 0; i < vectorbl.Length; i++)
                     {
-                        gob = (GameObject)Instantiate(bullet);
+                        gob = Instantiate(bullet);
                         gob.transform.position = vectorbl[i].position;
 
                         Debug.Log(vectorbl[i].position - vectorbc[i].position);
@@ -86,7 +86,7 @@ public class ai_bot : MonoBehaviour {
                         // the muzzle, scaled by bulspeed, so vectorbc must be at least as long as
                         // vectorbl.
                         gob.GetComponent<Rigidbody>().AddForce(bulspeed * (vectorbl[i].position - vectorbc[i].position));
-                        gob = (GameObject)Instantiate(ptcl);
+                        gob = Instantiate(ptcl);
                         gob.transform.position = vectorbl[i].position;
                     }
                 }
@@ -98,13 +98,13 @@ public class ai_bot : MonoBehaviour {
 
                     for (int i = 0; i < vectorbr.Length; i++)
                     {
-                        gob = (GameObject)Instantiate(bullet);
+                        gob = Instantiate(bullet);
                         gob.transform.position = vectorbr[i].position;
 
                         Debug.Log(vectorbr[i].position - vectorbc[i].position);
 
                         gob.GetComponent<Rigidbody>().AddForce(bulspeed * (vectorbr[i].position - vectorbc[i].position));
-                        gob = (GameObject)Instantiate(ptcl);
+                        gob = Instantiate(ptcl);
                         gob.transform.position = vectorbr[i].position;
                     }
                 }

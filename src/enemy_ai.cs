@@ -69,7 +69,7 @@ public class enemy_ai : MonoBehaviour {
     // Use this for initialization
     void Start() {
 
-        GameObject GOB = (GameObject)Instantiate(HpBarprefab);
+        GameObject GOB = Instantiate(HpBarprefab);
         GOB.transform.parent = gameObject.transform;
         // The health bar prefab is parented to the ship and placed above it; hpbar is then taken
         // from the first child that has a findme component.
@@ -105,7 +105,7 @@ public class enemy_ai : MonoBehaviour {
 
                     for (int i = 0; i < vectorbl.Length; i++)
                     {
-                        gob = (GameObject)Instantiate(bullet);
+                        gob = Instantiate(bullet);
                         gob.transform.position = vectorbl[i].position;
 
                         Debug.Log(vectorbl[i].position - vectorbc[i].position);
@@ -116,7 +116,7 @@ public class enemy_ai : MonoBehaviour {
                         f.Normalize();
 
                         gob.GetComponent<Rigidbody>().AddForce(bulspeed * f);
-                        gob = (GameObject)Instantiate(ptcl);
+                        gob = Instantiate(ptcl);
                         gob.transform.position = vectorbl[i].position;
                     }
                 }
@@ -128,7 +128,7 @@ public class enemy_ai : MonoBehaviour {
 
                     for (int i = 0; i < vectorbr.Length; i++)
                     {
-                        gob = (GameObject)Instantiate(bullet);
+                        gob = Instantiate(bullet);
                         gob.transform.position = vectorbr[i].position;
 
                         Debug.Log(vectorbr[i].position - vectorbc[i].position);
@@ -137,7 +137,7 @@ public class enemy_ai : MonoBehaviour {
                         f.Normalize();
 
                         gob.GetComponent<Rigidbody>().AddForce(bulspeed * f);
-                        gob = (GameObject)Instantiate(ptcl);
+                        gob = Instantiate(ptcl);
                         gob.transform.position = vectorbr[i].position;
                     }
                 }
@@ -154,7 +154,7 @@ public class enemy_ai : MonoBehaviour {
             // Global.DAMAGEPlayer is dropped.
             health -= (int)Global.DAMAGEPlayer;
 
-            gob = (GameObject)Instantiate(ptcl);
+            gob = Instantiate(ptcl);
             gob.transform.position = other.transform.position;
 
             // The bullet is destroyed half a second later, so it can still touch other colliders
