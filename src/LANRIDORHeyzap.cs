@@ -30,7 +30,7 @@ using UnityEngine;
     {
         t += Time.deltaTime;
         // After that, one interstitial every 50 seconds of play.
-        if (t > 107 - 57)
+        if (t > 50)
         {
             t = 0;
             HZInterstitialAd.show("default");

@@ -216,7 +216,7 @@ public class SomeControl : MonoBehaviour
 	public bool hasTouches
 	{
 		get {
-			return (touchCount > 0) ? true : false;
+			return touchCount > 0;
 		}
 	}
 	

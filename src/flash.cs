@@ -15,7 +15,7 @@ public class flash : MonoBehaviour {
 	void Update () {
         // Black to white and back every 2 seconds; this writes the shared material, so every user
         // of it flashes together.
-        float lerp = Mathf.PingPong(Time.time, 1) / 1;
+        float lerp = Mathf.PingPong(Time.time, 1);
         mat.color = Color.Lerp(Color.black, Color.white, lerp);
 
         // The texture offset moves in a circle of radius 0.05.
