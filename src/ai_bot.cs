@@ -134,9 +134,9 @@ public class ai_bot : MonoBehaviour {
     void Update()
     {
 
-        // i counts frames, so firing happens about every 41 frames and the rate depends on frame
-        // rate.
-        i--;
+        // fireCountdown counts frames, so firing happens about every 41 frames and the rate
+        // depends on frame rate.
+        fireCountdown--;
 
         if (health>0)
         {
@@ -144,9 +144,9 @@ public class ai_bot : MonoBehaviour {
             // LookAt runs every frame, so the ship points straight at its waypoint and the smooth
             // turn in RotateTowards is only used once, in Start.
             transform.LookAt(currWP);
-            if (i < 0)
+            if (fireCountdown < 0)
             {
-                i = 40;
+                fireCountdown = 40;
 
                 if (Fireleft)
                 {
@@ -170,7 +170,7 @@ public class ai_bot : MonoBehaviour {
         }
     }
 
-    private int i;
+    private int fireCountdown;
     void RotateTowards(Transform target)
     {
         Vector3 direction = (target.position - transform.position).normalized;

@@ -26,7 +26,7 @@ public class enemy_ai : MonoBehaviour {
     public bool die;
 
     private NavMeshAgent agent;
-    private int a;
+    private int targetIndex;
     public GameObject[] target;
     public GameObject hpbar;
     public float maxhealth;
@@ -63,8 +63,8 @@ public class enemy_ai : MonoBehaviour {
     GameObject[] MPE;
 
     public GameObject HpBarprefab;
-    private float i;
-    private float iright;
+    private float leftTimer;
+    private float rightTimer;
 
     // Use this for initialization
     void Start() {
@@ -88,8 +88,8 @@ public class enemy_ai : MonoBehaviour {
         maxhealth = health;
 
         // A single random Target is chosen for the whole life of this ship; if no Target objects
-        // exist, target[a] throws in Update.
-        a = Random.Range(0, target.Length);
+        // exist, target[targetIndex] throws in Update.
+        targetIndex = Random.Range(0, target.Length);
     }
 
     public void Fire(int x)
@@ -172,10 +172,10 @@ public bool Fireleft;
         // The sine roll is scaled by timeScale so the ship stops rocking while the game is paused.
         transform.Rotate(Mathf.Sin(Time.time) / 30 * Time.timeScale, 0, 0, Space.Self);
        
-        // i and iright count in seconds here, giving one broadside per side at most every 4
-        // seconds.
-        i -= Time.deltaTime;
-        iright -= Time.deltaTime;
+        // leftTimer and rightTimer count in seconds here, giving one broadside per side at most
+        // every 4 seconds.
+        leftTimer -= Time.deltaTime;
+        rightTimer -= Time.deltaTime;
 
         if (!die)
         {
@@ -184,18 +184,18 @@ public bool Fireleft;
                 // unconditional call below it.
                 if ((player.transform.position - gameObject.transform.position).sqrMagnitude < 2500)
 
-                    agent.SetDestination(target[a].transform.position);
+                    agent.SetDestination(target[targetIndex].transform.position);
             
-            agent.SetDestination(target[a].transform.position);
+            agent.SetDestination(target[targetIndex].transform.position);
 
-            if (Fireleft && i < 0)
+            if (Fireleft && leftTimer < 0)
             {
-                i = 4;
+                leftTimer = 4;
                 Fire(-1);
             }
-            if (Fireright && iright < 0)
+            if (Fireright && rightTimer < 0)
             {
-                iright = 4;
+                rightTimer = 4;
                 Fire(1);
             }
 
