@@ -26,10 +26,9 @@ public class PedalLeft : SomeControl {
 		// px screen gives a 200 px square.
 		float width = Screen.height * ButtonSize;
 		float height = Screen.height * ButtonSize;
-		float treed = Screen.height * OffSet;
 		float OffsetX;
 		float OffsetY;
-		OffsetX = treed;
+		OffsetX = Screen.height * OffSet;
 		// GUI coordinates grow downward; with height 1000, size 0.2 and padding 0.05 the top edge
 		// is at 1000 - 200 - 50 = 750.
 		OffsetY = Screen.height - height - Screen.height * BottomPadding;

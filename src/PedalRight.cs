@@ -25,10 +25,9 @@ public class PedalRight : SomeControl {
 		// times it high.
 		float width = Screen.height * ButtonSize *0.75f;
 		float height = Screen.height * ButtonSize *1.5f;
-		float treed = Screen.height * OffSet;
 		float OffsetX;
 		float OffsetY;
-		OffsetX = treed;
+		OffsetX = Screen.height * OffSet;
 		OffsetY = Screen.height - height - Screen.height * BottomPadding;
 		
 		ControlRect = new Rect(OffsetX, OffsetY, width, height);
