@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour
 	public GameState gameState;					// Состояние игры
 	public GameObject[] levelsall;				// Количество уровней
 	public Text Score;							// А сколько он заработал очков?
-	int scorecicle ;							// Очки, еще не добавленные к счету
+	int scorePending ;							// Очки, еще не добавленные к счету
 	public WheelControl wheel;					// Колесо управления рулем
     public GameObject left;						// Кнопки пушек левая
     public GameObject right;					// Кнопки пушек права
@@ -66,7 +66,7 @@ public class GameManager : MonoBehaviour
 	//  Добавление очков
 	public void ADDSCORE(int score)
 	{
-		scorecicle +=score; 							// и добавляет к этим очкам score
+		scorePending +=score; 							// и добавляет к этим очкам score
 		StartCoroutine (AddScore ());
 	}
 
@@ -76,10 +76,10 @@ public class GameManager : MonoBehaviour
 		// Waiting one frame's length spreads the score count-up over several frames.
 		yield return new WaitForSeconds(Time.deltaTime); 
 		playerInfo.Score += 3; 							// Каждый обновленный кадр добавляем 3 очка
-		scorecicle -= 3;
-		// Score rises in steps of 3, so adding 10 gives 12 and leaves scorecicle at -2, which is
+		scorePending -= 3;
+		// Score rises in steps of 3, so adding 10 gives 12 and leaves scorePending at -2, which is
 		// carried into the next ADDSCORE.
-		if(scorecicle > 0)
+		if(scorePending > 0)
 		{
 			StartCoroutine (AddScore ());				// Пока остались очки - продолжаем
 		}
