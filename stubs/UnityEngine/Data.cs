@@ -39,12 +39,6 @@ namespace UnityEngine
 		{
 			integerValues[name] = value;
 		}
-
-		public int GetInteger(string name)
-		{
-			int value;
-			return integerValues.TryGetValue(name, out value) ? value : 0;
-		}
 	}
 
 	public class Material : Object
